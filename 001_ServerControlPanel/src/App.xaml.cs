@@ -1,0 +1,11 @@
+using System.Windows;
+
+namespace Server_Control_Panel
+{
+    /// <summary>
+    /// Holds no code; the start window is named in the application markup.
+    /// </summary>
+    public class App : Application
+    {
+    }
+}
