@@ -34,7 +34,7 @@ namespace LicenseActivate
             string logDir = Environment.GetEnvironmentVariable("ProgramData");
             if (string.IsNullOrEmpty(logDir))
                 logDir = @"C:\ProgramData";
-            logDir += @"\Tricerat\Logs\LicenseActivate.log";
+            logDir += @"\Beldemex\Logs\LicenseActivate.log";
 
             // The log is recreated on every run, so only the last run is kept. This call sits
             // outside any try block, so the Logs folder must already exist.

@@ -1,8 +1,8 @@
 using Custom_Controls.About;
 using Custom_Controls.Licensing;
-using Tricerat.Library;
-using Tricerat.Library.Licensing.Models.NetworkLicenseConnectionTesters;
-using Tricerat.Library.NetworkLicenseConnectionTesters;
+using Beldemex.Library;
+using Beldemex.Library.Licensing.Models.NetworkLicenseConnectionTesters;
+using Beldemex.Library.NetworkLicenseConnectionTesters;
 
 namespace Simplify_Suite_License.ViewModels
 {
@@ -34,7 +34,7 @@ namespace Simplify_Suite_License.ViewModels
             // both panes.
             LicensingViewModel = new LicensingViewModel(_connectionTester);
             // Reads the installed version from the value named Version under this registry key.
-            VersionViewModel = new VersionViewModel(@"SOFTWARE\Tricerat\Common\", "Version");
+            VersionViewModel = new VersionViewModel(@"SOFTWARE\Beldemex\Common\", "Version");
         }
     }
 }

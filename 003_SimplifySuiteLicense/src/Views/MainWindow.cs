@@ -2,7 +2,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Simplify_Suite_License.Properties;
 using Simplify_Suite_License.ViewModels;
-using Tricerat.Library;
+using Beldemex.Library;
 
 namespace Simplify_Suite_License.Views
 {

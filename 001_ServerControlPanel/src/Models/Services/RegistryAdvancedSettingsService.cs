@@ -3,10 +3,10 @@ namespace Server_Control_Panel.Models.Services
     using System;
     using Microsoft.Win32;
     using Server_Control_Panel.Models.Settings;
-    using Tricerat.Library;
+    using Beldemex.Library;
     using System.Threading.Tasks;
-    using Tricerat.Library.DataAccess;
-    using Tricerat.Library.RegistryAccess;
+    using Beldemex.Library.DataAccess;
+    using Beldemex.Library.RegistryAccess;
 
     /// <summary>
     /// Reads and writes AdvancedSettings under one registry key, mapping bools to 1 and 0 and enums
@@ -14,7 +14,7 @@ namespace Server_Control_Panel.Models.Services
     /// </summary>
     public class RegistryAdvancedSettingsService : IDataProvider<AdvancedSettings>
     {
-        private const string REG_KEY_BASEPATH = "SOFTWARE\\Tricerat\\ScrewDrivers\\Endpoint";
+        private const string REG_KEY_BASEPATH = "SOFTWARE\\Beldemex\\ScrewDrivers\\Endpoint";
 
         /// <summary>
         /// The spool-jobs and APF constants mirror the ints stored in the registry. Only the
@@ -37,23 +37,23 @@ namespace Server_Control_Panel.Models.Services
         {
             // Opens or creates the base key, so loading on a machine without the key creates it
             // and then returns the defaults.
-            using (RegistryKey key = await Tricerat.Library.RegistryAccess.Utilities.CreateSubKeyAsync(REG_KEY_BASEPATH, true, false))
+            using (RegistryKey key = await Beldemex.Library.RegistryAccess.Utilities.CreateSubKeyAsync(REG_KEY_BASEPATH, true, false))
             {
                 // A missing value falls back to its default: client updates on, spooled-first off,
                 // immediate spooling and client APF.
                 AdvancedSettings settings = new AdvancedSettings();
 
                 // Automatic Client Updates
-                settings.AutomaticClientUpdates = (await Tricerat.Library.RegistryAccess.Utilities.GetValueAsync<int>(key, REG_OPTION_ADVANCED_CLIENT_UPDATE, 1)) == 1 ? true : false;
+                settings.AutomaticClientUpdates = (await Beldemex.Library.RegistryAccess.Utilities.GetValueAsync<int>(key, REG_OPTION_ADVANCED_CLIENT_UPDATE, 1)) == 1 ? true : false;
 
                 // Spool jobs first
-                settings.PrintSpooledFirst = (await Tricerat.Library.RegistryAccess.Utilities.GetValueAsync<int>(key, REG_OPTION_ADVANCED_PRINT_SPOOL_FIRST, 0)) == 1 ? true : false;
+                settings.PrintSpooledFirst = (await Beldemex.Library.RegistryAccess.Utilities.GetValueAsync<int>(key, REG_OPTION_ADVANCED_PRINT_SPOOL_FIRST, 0)) == 1 ? true : false;
 
                 // Set up the Spool settings
-                settings.SpoolSettings = await Tricerat.Library.RegistryAccess.Utilities.GetValueAsync<SpoolJobs>(key, REG_OPTION_ADVANCED_SPOOL_JOBS, REG_OPTION_ADVANCED_SPOOL_JOBS_IMMEDIATE);
+                settings.SpoolSettings = await Beldemex.Library.RegistryAccess.Utilities.GetValueAsync<SpoolJobs>(key, REG_OPTION_ADVANCED_SPOOL_JOBS, REG_OPTION_ADVANCED_SPOOL_JOBS_IMMEDIATE);
 
                 // Set up the Win API Filtering settings
-                settings.WinAPFSettings = await Tricerat.Library.RegistryAccess.Utilities.GetValueAsync<WindowsAPFSettings>(key, REG_OPTION_ADVANCED_RAW_ONLY, REG_OPTION_ADVANCED_APF_CLIENT);
+                settings.WinAPFSettings = await Beldemex.Library.RegistryAccess.Utilities.GetValueAsync<WindowsAPFSettings>(key, REG_OPTION_ADVANCED_RAW_ONLY, REG_OPTION_ADVANCED_APF_CLIENT);
 
                 // The property setters used above mark the object dirty, so the flag is cleared
                 // last to show a freshly loaded state.
@@ -73,23 +73,23 @@ namespace Server_Control_Panel.Models.Services
             try
             {
                 // Get the reg key to store our settings
-                using (RegistryKey key = await Tricerat.Library.RegistryAccess.Utilities.CreateSubKeyAsync(REG_KEY_BASEPATH, true, false))
+                using (RegistryKey key = await Beldemex.Library.RegistryAccess.Utilities.CreateSubKeyAsync(REG_KEY_BASEPATH, true, false))
                 {
                     // A null key is treated as failure, leaving success false and the settings
                     // still dirty.
                     if (key != null)
                     {
                         // Automatic client updates
-                        await Tricerat.Library.RegistryAccess.Utilities.SetValueAsync(key, REG_OPTION_ADVANCED_CLIENT_UPDATE, settings.AutomaticClientUpdates ? 1 : 0);
+                        await Beldemex.Library.RegistryAccess.Utilities.SetValueAsync(key, REG_OPTION_ADVANCED_CLIENT_UPDATE, settings.AutomaticClientUpdates ? 1 : 0);
 
                         // Spool Jobs
-                        await Tricerat.Library.RegistryAccess.Utilities.SetValueAsync(key, REG_OPTION_ADVANCED_PRINT_SPOOL_FIRST, settings.PrintSpooledFirst ? 1 : 0);
+                        await Beldemex.Library.RegistryAccess.Utilities.SetValueAsync(key, REG_OPTION_ADVANCED_PRINT_SPOOL_FIRST, settings.PrintSpooledFirst ? 1 : 0);
                         // The enum is written as its int so that Load can read the same value back
                         // into SpoolJobs.
-                        await Tricerat.Library.RegistryAccess.Utilities.SetValueAsync(key, REG_OPTION_ADVANCED_SPOOL_JOBS, (int)settings.SpoolSettings);
+                        await Beldemex.Library.RegistryAccess.Utilities.SetValueAsync(key, REG_OPTION_ADVANCED_SPOOL_JOBS, (int)settings.SpoolSettings);
 
                         // Win API Filtering
-                        await Tricerat.Library.RegistryAccess.Utilities.SetValueAsync(key, REG_OPTION_ADVANCED_RAW_ONLY, (int)settings.WinAPFSettings);
+                        await Beldemex.Library.RegistryAccess.Utilities.SetValueAsync(key, REG_OPTION_ADVANCED_RAW_ONLY, (int)settings.WinAPFSettings);
 
                         // Cleared only after every value is written, so a failed save leaves the
                         // changes marked as unsaved.

@@ -1,9 +1,9 @@
 using System;
 using System.Threading.Tasks;
 using Microsoft.Win32;
-using Tricerat.Library;
-using Tricerat.Library.DataAccess;
-using Tricerat.Library.RegistryAccess;
+using Beldemex.Library;
+using Beldemex.Library.DataAccess;
+using Beldemex.Library.RegistryAccess;
 using Server_Control_Panel.Models.Settings;
 
 namespace Server_Control_Panel.Models.Services
@@ -15,7 +15,7 @@ namespace Server_Control_Panel.Models.Services
     /// </summary>
     public class RegistryPrinterExtendedSettingsService : IDataProvider<PrinterExtendedSettings>
     {
-        private const string REG_KEY_PATH = "SOFTWARE\\Tricerat\\ScrewDrivers\\Endpoint";
+        private const string REG_KEY_PATH = "SOFTWARE\\Beldemex\\ScrewDrivers\\Endpoint";
 
         private const int REG_DEFAULT_EMBED_ALL = 0;
 

@@ -2,9 +2,9 @@ using System;
 using System.Threading.Tasks;
 using Microsoft.Win32;
 using Server_Control_Panel.Models.Settings;
-using Tricerat.Library;
-using Tricerat.Library.DataAccess;
-using Tricerat.Library.RegistryAccess;
+using Beldemex.Library;
+using Beldemex.Library.DataAccess;
+using Beldemex.Library.RegistryAccess;
 
 namespace Server_Control_Panel.Models.Services
 {
@@ -14,7 +14,7 @@ namespace Server_Control_Panel.Models.Services
     /// </summary>
     public class RegistryPrinterNamingSettingsService : IDataProvider<PrinterNamingSettings>
     {
-        private const string REG_KEY_PATH = "SOFTWARE\\Tricerat\\ScrewDrivers\\Endpoint";
+        private const string REG_KEY_PATH = "SOFTWARE\\Beldemex\\ScrewDrivers\\Endpoint";
 
         /// <summary>
         /// These are the stored NamingScheme codes. Load uses only NAME_MACHINE, 1, as the default

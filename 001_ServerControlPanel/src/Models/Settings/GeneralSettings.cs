@@ -1,7 +1,7 @@
 namespace Server_Control_Panel.Models.Settings
 {
     using System;
-    using Tricerat.Library;
+    using Beldemex.Library;
 
     /// <summary>
     /// Observable settings model for the general client printer options. Every setter except

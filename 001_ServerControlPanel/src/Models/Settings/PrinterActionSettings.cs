@@ -1,6 +1,6 @@
 namespace Server_Control_Panel.Models.Settings
 {
-    using Tricerat.Library;
+    using Beldemex.Library;
 
     /// <summary>
     /// Observable model for the printer action options. Each option comes as a bool flag plus an

@@ -1,6 +1,6 @@
 namespace Server_Control_Panel.Models.Settings
 {
-    using Tricerat.Library;
+    using Beldemex.Library;
 
     /// <summary>
     /// Observable model for print export options, split into general, server-side and client-side

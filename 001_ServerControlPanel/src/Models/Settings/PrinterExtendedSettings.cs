@@ -1,6 +1,6 @@
 namespace Server_Control_Panel.Models.Settings
 {
-    using Tricerat.Library;
+    using Beldemex.Library;
 
     /// <summary>
     /// Observable model for extended print options. Each feature pairs an enable flag with an int
