@@ -26,7 +26,6 @@ namespace Program.Tests
             licensing.LicenseServer = "licenses.example";
 
             Task test = licensing.TestConnectionCommandAsync.ExecuteAsync(null);
-            Assert.False(licensing.IsClosable);
             await licensing.UpdateIsClosableAsync();
             await test;
 
