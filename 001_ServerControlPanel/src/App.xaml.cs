@@ -5,7 +5,7 @@ namespace Server_Control_Panel
     /// <summary>
     /// Holds no code; the start window is named in the application markup.
     /// </summary>
-    public class App : Application
+    public partial class App : Application
     {
     }
 }

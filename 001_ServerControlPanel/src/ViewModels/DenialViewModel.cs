@@ -92,7 +92,10 @@ namespace Server_Control_Panel.ViewModels
             get { return DeniedDrivers.Where(d => d != SelectedDriver).Select(d => d.Name); }
         }
 
-        public bool IsDirty { get { return Settings.IsDirty; } }
+        /// <summary>
+        /// Edits of a driver already in the list mark only the list dirty, not the settings.
+        /// </summary>
+        public bool IsDirty { get { return Settings.IsDirty || DeniedDrivers.IsDirty; } }
 
         #region IConfirmClose
         public bool IsClosable { get; set; }
@@ -221,7 +224,7 @@ namespace Server_Control_Panel.ViewModels
         /// </summary>
         public async Task UpdateIsClosableAsync()
         {
-            if (Settings.IsDirty)
+            if (IsDirty)
             {
                 var result = MessageBox.Show(
                     Resources.ViewModelDirty,

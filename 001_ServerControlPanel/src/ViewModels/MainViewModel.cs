@@ -8,7 +8,6 @@ using System;
 using System.Threading.Tasks;
 using Beldemex.Library;
 using Beldemex.Library.Commands;
-using Beldemex.Library.Commands.CommandObjects;
 using Beldemex.Library.DataAccess;
 using Beldemex.Library.Licensing.Models.NetworkLicenseConnectionTesters;
 using Beldemex.Library.ScrewDriverFiles;

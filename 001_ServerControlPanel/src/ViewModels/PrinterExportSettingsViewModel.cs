@@ -3,6 +3,7 @@ using System.Windows;
 using System.Windows.Input;
 using Server_Control_Panel.Models.Settings;
 using Server_Control_Panel.Properties;
+using Beldemex.Library;
 using Beldemex.Library.Commands;
 
 namespace Server_Control_Panel.ViewModels

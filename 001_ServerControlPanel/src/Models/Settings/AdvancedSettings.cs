@@ -1,7 +1,6 @@
 using Beldemex.Library;
 using Beldemex.Library.Commands;
 using Beldemex.Library.DataAccess;
-using Beldemex.Library.GarbageCollection;
 
 namespace Server_Control_Panel.Models.Settings
 {

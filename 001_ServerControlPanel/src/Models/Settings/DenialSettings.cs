@@ -56,7 +56,7 @@ namespace Server_Control_Panel.Models.Settings
 		public DenialSettings()
 		{
 			// Only additions and removals in the list mark this dirty; editing a Driver already in
-			// the list does not.
+			// the list marks only the list's own IsDirty.
 			this.DeniedDrivers.CollectionChanged += DeniedDrivers_CollectionChanged;
 		}
 

@@ -94,16 +94,13 @@ namespace Server_Control_Panel.Models.Settings
                 OnPropertyChanged(nameof(ReplaceOn));
             }
         }
-        /// <summary>
-        /// Unlike the other setters, this one does not mark the model dirty, so changing only
-        /// OnReplacement leaves IsDirty unchanged.
-        /// </summary>
         public string OnReplacement
         {
             get { return _onReplacement; }
             set
             {
                 _onReplacement = value;
+                IsDirty = true;
                 OnPropertyChanged(nameof(OnReplacement));
             }
         }
@@ -241,8 +238,7 @@ namespace Server_Control_Panel.Models.Settings
         }
 
         /// <summary>
-        /// Cleared only by assigning false here. Every setter except OnReplacement sets it back to
-        /// true.
+        /// Cleared only by assigning false here. Every other setter sets it back to true.
         /// </summary>
         public bool IsDirty
         {
