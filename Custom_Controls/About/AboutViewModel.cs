@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.Threading.Tasks;
 using Beldemex.Library;
 using Beldemex.Library.DataAccess;
+using Beldemex.Library.RegistryAccess.Scanning;
 using Beldemex.Library.ScrewDriverFiles;
 
 namespace Custom_Controls.About
@@ -21,6 +22,19 @@ namespace Custom_Controls.About
             : base(keyPath, "Version")
         {
             _ = LoadFilesAsync(files);
+        }
+
+        /// <summary>
+        /// The scanning server's version, once its settings have loaded; it lists no files.
+        /// </summary>
+        public AboutViewModel(IDataSource<ScanningServerSettings> settings)
+        {
+            _ = LoadVersionAsync(settings);
+        }
+
+        private async Task LoadVersionAsync(IDataSource<ScanningServerSettings> settings)
+        {
+            Version = (await settings.Load()).Version;
         }
 
         private async Task LoadFilesAsync(IDataSource<IEnumerable<ScrewDriverFile>> files)

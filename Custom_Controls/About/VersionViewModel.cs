@@ -20,6 +20,10 @@ namespace Custom_Controls.About
             }
         }
 
+        protected VersionViewModel()
+        {
+        }
+
         /// <summary>
         /// Reads the value valueName of HKLM\keyPath; the version stays empty when either is missing.
         /// </summary>

@@ -121,20 +121,20 @@ namespace ScanningServer.ViewModels
             if (Settings.IsDirty)
             {
                 MessageBoxResult result = MessageBox.Show(Resources.SettingsDirtyClose, Resources.Save, MessageBoxButton.YesNoCancel, MessageBoxImage.Warning, MessageBoxResult.Cancel);
-                // Cancel or closing the dialog leaves IsClosable unchanged, so a value set by an
-                // earlier call still applies.
+                // Yes closes only when the save succeeds; Cancel or closing the dialog keeps the
+                // view.
                 if (result == MessageBoxResult.Yes)
                 {
-                    // IsClosable becomes true even when the save fails, so unsaved changes can be
-                    // lost after the error message.
-                    await SaveSettingsAsync();
-                    IsClosable = true;
+                    IsClosable = await SaveSettingsAsync();
                 }
                 else if (result == MessageBoxResult.No)
                 {
                     IsClosable = true;
                 }
-                
+                else
+                {
+                    IsClosable = false;
+                }
             }
             else
             {

@@ -4,7 +4,7 @@ using Beldemex.Library.Commands;
 using Beldemex.Library.Licensing.Models.NetworkLicenseConnectionTesters;
 using Beldemex.Library.NetworkLicenseConnectionTesters;
 using Beldemex.Library.RegistryAccess.Scanning;
-using Beldemex.Library.WPF.Logging.Controls;
+using Custom_Controls.About;
 using Custom_Controls.Licensing;
 using Custom_Controls.Logging;
 

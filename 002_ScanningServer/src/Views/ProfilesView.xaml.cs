@@ -1,0 +1,12 @@
+using System.Windows.Controls;
+
+namespace ScanningServer.Views
+{
+    public partial class ProfilesView : UserControl
+    {
+        public ProfilesView()
+        {
+            InitializeComponent();
+        }
+    }
+}
