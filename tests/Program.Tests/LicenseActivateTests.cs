@@ -1,7 +1,6 @@
 using System;
 using System.Diagnostics;
 using System.IO;
-using System.Threading;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -56,13 +55,18 @@ namespace Program.Tests
         {
             Directory.CreateDirectory(Path.Combine(_programData, "Beldemex", "Logs"));
             using (var xvfb = pressReturn ? Process.Start("Xvfb", ":87") : null)
-            using (var process = LacServerFixture.Mono("LicenseActivate.exe", arguments, _programData, pressReturn ? ":87" : null))
             {
-                while (pressReturn && !process.HasExited && !Xdotool("search --name \"Beldemex License Activation\" windowfocus --sync key Return"))
-                    Thread.Sleep(200);
-                process.WaitForExit();
-                xvfb?.Kill();
-                return (process.ExitCode, File.ReadAllText(Path.Combine(_programData, "Beldemex", "Logs", "LicenseActivate.log")));
+                Assert.True(!pressReturn || TestRegistry.Eventually(() => Xdotool("getdisplaygeometry")));
+                using (var process = LacServerFixture.Mono("LicenseActivate.exe", arguments, _programData, pressReturn ? ":87" : null))
+                {
+                    bool answered = pressReturn && TestRegistry.Eventually(() => Xdotool("search --name \"Beldemex License Activation\" windowfocus --sync key Return"));
+                    if (!process.WaitForExit(60000))
+                        process.Kill();
+                    process.WaitForExit();
+                    xvfb?.Kill();
+                    Assert.Equal(pressReturn, answered);
+                    return (process.ExitCode, File.ReadAllText(Path.Combine(_programData, "Beldemex", "Logs", "LicenseActivate.log")));
+                }
             }
         }
 

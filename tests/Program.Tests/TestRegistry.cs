@@ -32,14 +32,19 @@ namespace Program.Tests
         }
 
         /// <summary>
-        /// Waits up to ten seconds for work that a view model started without awaiting it.
+        /// Tries the condition until it holds, for up to twenty seconds: for work that was started
+        /// without being awaited.
         /// </summary>
         public static bool Eventually(Func<bool> condition)
         {
             var watch = Stopwatch.StartNew();
-            while (!condition() && watch.Elapsed < TimeSpan.FromSeconds(10))
+            while (!condition())
+            {
+                if (watch.Elapsed > TimeSpan.FromSeconds(20))
+                    return false;
                 Thread.Sleep(20);
-            return condition();
+            }
+            return true;
         }
     }
 }
