@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading.Tasks;
 using Beldemex.Library.RegistryAccess.Scanning;
 using Custom_Controls.About;
+using ScanningServer.ViewModels;
 using Xunit;
 
 namespace Program.Tests
@@ -32,7 +33,11 @@ namespace Program.Tests
             Assert.Equal(8443, loaded.Port);
             Assert.Equal("2.4.0", loaded.Version);
             Assert.False(loaded.IsDirty);
-            var about = new AboutViewModel(accessor);
+            var program = new MainViewModel();
+
+            await program.UpdateViewCommandAsync.ExecuteAsync(ViewType.About);
+
+            var about = Assert.IsType<AboutViewModel>(program.SelectedViewModel);
             Assert.True(TestRegistry.Eventually(() => about.Version == "2.4.0"));
         }
 
