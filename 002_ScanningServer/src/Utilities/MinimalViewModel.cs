@@ -79,7 +79,8 @@ namespace ScanningServer.Utilities
 
         public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture)
         {
-            return parameter.ToString();
+            // Only the checked choice writes back its parameter; unchecking leaves the source alone.
+            return value.Equals(true) ? parameter.ToString() : Binding.DoNothing;
         }
     }
 

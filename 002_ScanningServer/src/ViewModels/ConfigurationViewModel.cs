@@ -116,9 +116,9 @@ namespace ScanningServer.ViewModels
         /// <returns></returns>
         public async Task UpdateIsClosableAsync()
         {
-            // Settings is null until the initial load completes, so this dereference assumes the
-            // load has already finished.
-            if (Settings.IsDirty)
+            // Settings is null until the initial load completes, and stays so when it fails:
+            // there is nothing unsaved then.
+            if (Settings != null && Settings.IsDirty)
             {
                 MessageBoxResult result = MessageBox.Show(Resources.SettingsDirtyClose, Resources.Save, MessageBoxButton.YesNoCancel, MessageBoxImage.Warning, MessageBoxResult.Cancel);
                 // Yes closes only when the save succeeds; Cancel or closing the dialog keeps the

@@ -174,11 +174,11 @@ namespace ScanningServer.ViewModels
             bool success = true;
             try
             {
+                // load latest version of the profile, so a failed fetch keeps the old one listed
+                Profile profile = await _profileService.Get(profileId);
+
                 // remove the old profile
                 _profiles.Remove(_profiles.FirstOrDefault(p => p.Id == profileId));
-
-                // load latest version of the profile
-                Profile profile = await _profileService.Get(profileId);
 
                 //place it back in the collection
                 _profiles.Add(profile);
@@ -199,9 +199,9 @@ namespace ScanningServer.ViewModels
         {
             bool success = true;
 
-            // The Where query is enumerated lazily while saving; every dirty profile is attempted
-            // even after a failure, and the result is true only if all succeed.
-            foreach(Profile dirtyProfile in _profiles.Where(p => p.IsDirty))
+            // The dirty profiles are listed before saving, so the collection may change meanwhile;
+            // every dirty profile is attempted even after a failure, and the result is true only if all succeed.
+            foreach(Profile dirtyProfile in _profiles.Where(p => p.IsDirty).ToList())
             {
                 success &= await SaveProfileAsync(dirtyProfile);
             }
@@ -310,6 +310,10 @@ namespace ScanningServer.ViewModels
                 }
                 // reverts the state to the current configuration when saving the state change fails
                 ProfilesEnabled = !newValue;
+            }
+            else
+            {
+                ProfilesEnabled = newValue;
             }
             return success;
         }              
