@@ -18,18 +18,18 @@ namespace Server_Control_Panel.Models
 		/// </summary>
 		public string GenerateName(IEnumerable<string> currentNames)
 		{
-			var someFirstName = _defaultName;
+			var name = _defaultName;
 			// StartsWith uses culture-sensitive comparison, and a name such as "PrinterX" also
 			// matches and counts as number 0.
 			var filtered = currentNames.Where(n => n.StartsWith(_defaultName));
 
 			if (filtered.Count() > 0)
 			{
-				var someNewName = filtered.Max(n => GetNameNumber(n)) + 1;
-				someFirstName = someFirstName + " (" + someNewName + ")";
+				var nextNumber = filtered.Max(n => GetNameNumber(n)) + 1;
+				name = name + " (" + nextNumber + ")";
 			}
 
-			return someFirstName;
+			return name;
 		}
 
 		private int GetNameNumber(string name)
