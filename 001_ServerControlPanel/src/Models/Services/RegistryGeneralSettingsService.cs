@@ -69,9 +69,8 @@ namespace Server_Control_Panel.Models.Services
                 settings.AddClientNumber = await Utilities.GetValueAsync<int>(key, REG_OPTION_GENERAL_QUERY_NUM, 0);
                 settings.RecaptureDefaultDelay = await Utilities.GetValueAsync<int>(key, REG_OPTION_GENERAL_QUERY_RECAPTURE, REG_OPTION_GENERAL_RECAPTURE_TIME);
 
-                // A missing QueryMethod value reads as 1, the same number as
-                // PRINTER_QUERYMETHOD_ADDALL.
-                settings.AddMethod = await Utilities.GetValueAsync<ClientPrinterAddMethod>(key, REG_OPTION_GENERAL_QUERY_METHOD, 1);
+                // A missing QueryMethod value reads as PRINTER_QUERYMETHOD_ADDALL.
+                settings.AddMethod = await Utilities.GetValueAsync<ClientPrinterAddMethod>(key, REG_OPTION_GENERAL_QUERY_METHOD, PRINTER_QUERYMETHOD_ADDALL);
 
                 // Default mask when QueryFlags is missing: 0x001 | 0x004 | 0x100 | 0x800 = 0x905,
                 // so a fresh install sets the client default as server default, allows spoofing,
