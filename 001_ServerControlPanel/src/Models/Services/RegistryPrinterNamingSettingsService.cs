@@ -122,12 +122,12 @@ namespace Server_Control_Panel.Models.Services
                         await Utilities.SetValueAsync(key, REG_OPTION_NAMING_EDIT_2, settings.NameEdit2);
                         await Utilities.SetValueAsync(key, REG_OPTION_NAMING_EDIT_3, settings.NameEdit3);
                         await Utilities.SetValueAsync(key, REG_OPTION_NAMING_EDIT_4, settings.NameEdit4);
-                        await Utilities.SetValueAsync(key, REG_OPTION_NAMING_PARAM_1, (int)settings.NameParam1);
-                        await Utilities.SetValueAsync(key, REG_OPTION_NAMING_PARAM_2, (int)settings.NameParam2);
-                        await Utilities.SetValueAsync(key, REG_OPTION_NAMING_PARAM_3, (int)settings.NameParam3);
+                        await Utilities.SetValueAsync(key, REG_OPTION_NAMING_PARAM_1, settings.NameParam1);
+                        await Utilities.SetValueAsync(key, REG_OPTION_NAMING_PARAM_2, settings.NameParam2);
+                        await Utilities.SetValueAsync(key, REG_OPTION_NAMING_PARAM_3, settings.NameParam3);
                         await Utilities.SetValueAsync(key, REG_OPTION_NAMING_SCHEME, (int)settings.NamingScheme);
                         await Utilities.SetValueAsync(key, REG_OPTION_NAMING_REPLACE_ON_STR, settings.OnReplacement);
-                        await Utilities.SetValueAsync(key, REG_OPTION_NAMING_REPLACE_ON, (int)(settings.ReplaceOn ? 1 : 0));
+                        await Utilities.SetValueAsync(key, REG_OPTION_NAMING_REPLACE_ON, settings.ReplaceOn ? 1 : 0);
                         await Utilities.SetValueAsync(key, REG_OPTION_NAMING_LIMIT_PRINTER, settings.PrinterNameLimit);
                         await Utilities.SetValueAsync(key, REG_OPTION_NAMING_LIMIT_USER, settings.UserNameLimit);
                         await Utilities.SetValueAsync(key, REG_OPTION_NAMING_REPLACE_BACKSLASH, settings.ReplaceSlashes ? 1 : 0);
