@@ -26,7 +26,7 @@ namespace Server_Control_Panel.ValidationRules
 				// Duplicates are checked only when the source is a sequence of strings; any other
 				// source lets every non-blank name pass. The comparison is exact and
 				// case-sensitive.
-				if (CurrentValues.Source is IEnumerable<string> && (CurrentValues.Source as IEnumerable<string>).Any(n => n == newName))
+				if (CurrentValues.Source is IEnumerable<string> currentNames && currentNames.Any(n => n == newName))
 				{
 					return new ValidationResult(false, Resources.UniqueName);
 				}

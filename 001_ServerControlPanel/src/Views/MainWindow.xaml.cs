@@ -28,12 +28,10 @@ namespace Server_Control_Panel.Views
 
         protected override void OnClosing(CancelEventArgs e)
         {
-            if (DataContext is MainViewModel)
+            if (DataContext is MainViewModel viewModel)
             {
-                var viewModel = DataContext as MainViewModel;
-                if (viewModel.SelectedViewModel is IConfirmClose)
+                if (viewModel.SelectedViewModel is IConfirmClose closingViewModel)
                 {
-                    var closingViewModel = viewModel.SelectedViewModel as IConfirmClose;
                     if (!closingViewModel.IsClosable)
                     {
                         // The close is cancelled for now while the user is asked. If the view
