@@ -37,15 +37,13 @@ namespace Server_Control_Panel.Models
 		public async Task<IDataSource<IEnumerable<ScrewDriverFile>>> CreateFileSource()
 		{
 			var path = await Utilities.SDInstallPath();
-			var fileSource = new CompositeScrewDriverFileSource(new IDataSource<IEnumerable<ScrewDriverFile>>[]
+			return new CompositeScrewDriverFileSource(new IDataSource<IEnumerable<ScrewDriverFile>>[]
 			{
 				new TargetFilesScrewDriverFileSource(
 					path, ScrewDriverFileSourceFactory.SD_FILES_SERVER),
 				new TargetFilesScrewDriverFileSource(
 					Environment.GetFolderPath(Environment.SpecialFolder.System), ScrewDriverFileSourceFactory.SD_FILES_SERVER_SYSTEM)
 			});
-
-			return fileSource;
 		}
 	}
 }
